@@ -60,9 +60,7 @@ public class Enemy_Health : MonoBehaviour
             if (vida <= 0)
             {
                 PlayerPrefs.SetInt("score_Temp", PlayerPrefs.GetInt("score_Temp") + score);
-                // Adds the whole running score_Temp to score_Final, so earlier kills are counted
-                // again on every kill.
-                PlayerPrefs.SetInt("score_Final", PlayerPrefs.GetInt("score_Final") + PlayerPrefs.GetInt("score_Temp"));
+                PlayerPrefs.SetInt("score_Final", PlayerPrefs.GetInt("score_Final") + score);
                 // A boss is not destroyed here; Enemy_Boss reacts to the death flag instead.
                 GetComponent<Enemy_Boss>().death = true;
             }
@@ -73,7 +71,7 @@ public class Enemy_Health : MonoBehaviour
             if (vida <= 0)
             {
                 PlayerPrefs.SetInt("score_Temp", PlayerPrefs.GetInt("score_Temp") + score);
-                PlayerPrefs.SetInt("score_Final", PlayerPrefs.GetInt("score_Final") + PlayerPrefs.GetInt("score_Temp"));
+                PlayerPrefs.SetInt("score_Final", PlayerPrefs.GetInt("score_Final") + score);
                 Destroy(gameObject);
             }
         }

@@ -84,8 +84,7 @@ public class Main : MonoBehaviour
             Application.Quit();
         }
 
-        // Below zero the working value snaps to 0.1 but 0.01 is saved; the block further down then
-        // overwrites the saved value.
+        // Below zero the working value snaps to 0.1 but 0.01 is saved.
         if (volumeSomBackground <= 0)
         {
             volumeSomBackground = 0.1f;
@@ -100,9 +99,8 @@ public class Main : MonoBehaviour
             textVolumeSomBack.text = "Máx.";
         }
 
-        // With || this holds for every value, so the label and the saved volume are refreshed each
-        // frame.
-        if (volumeSomBackground > 0.1f || volumeSomBackground < 1)
+        // Between the ends the label and the saved volume follow the value.
+        if (volumeSomBackground > 0.1f && volumeSomBackground < 1)
         {
             textVolumeSomBack.text = volumeSomBackground.ToString();
             PlayerPrefs.SetFloat("VolumeSomBackground", volumeSomBackground);

@@ -64,9 +64,8 @@ public class Up_Star : MonoBehaviour
 
         }
 
-        // A collider cannot carry both tags, so this condition holds for every contact and any
-        // trigger starts the explosion.
-        if (!other.CompareTag("Missile") || !other.CompareTag("Bullet"))
+        // Missiles and bullets pass through; any other trigger starts the explosion.
+        if (!other.CompareTag("Missile") && !other.CompareTag("Bullet"))
         {
             if (explosion != null)
             {
