@@ -156,7 +156,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void SpecialPickupAddsAlternatingSpecialShotsForItsTime()
+    public void SpecialPickupAddsSpecialShotsForItsTime()
     {
         Play();
         Spawn(Prefab("Up_Laser"), 0, -2.5f);
