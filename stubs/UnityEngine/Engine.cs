@@ -165,17 +165,20 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Runs Awake on the scripts of a new active object.</summary>
+        /// <summary>Runs Awake on the scripts of a new object and its children, where active.</summary>
         internal static void Awaken(GameObject obj)
         {
-            foreach (var b in objects.Where(o => o.activeInHierarchy && Root(o) == obj).SelectMany(o => o.components).OfType<MonoBehaviour>().ToArray())
+            if (!obj.activeInHierarchy)
+            {
+                return;
+            }
+            foreach (var b in obj.components.OfType<MonoBehaviour>().ToArray())
             {
                 b.awoken = true;
                 Call(b, "Awake");
             }
+            obj.transform.children.ToList().ForEach(c => Awaken(c.gameObject));
         }
-
-        static GameObject Root(GameObject o) => o.transform.parent == null ? o : Root(o.transform.parent.gameObject);
 
         /// <summary>Marks the object and its children destroyed and drops their Invokes and coroutines.</summary>
         static void Mark(GameObject obj, bool sceneEnds)

@@ -47,7 +47,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+            return Engine.Live().FirstOrDefault(type.IsInstanceOfType);
         }
     }
 
