@@ -143,7 +143,7 @@ public static class Scenes
         game.timeGameSec = 60;
         game.semTimeOver = boss || final;
         game.textScore = Label("Score");
-        game.maxScore = boss ? 100 : 20 + 10 * index;
+        game.maxScore = boss ? 100 : 40 + 10 * index;
         game.audioClip = Clips("Fim");
         game.textNivel = Label("Nivel");
         game.textLife = Label("Vidas");

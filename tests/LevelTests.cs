@@ -17,7 +17,7 @@ public class LevelTests : GameTest
         Assert.Contains("Vidas: 3", screen);
         Assert.Contains("Nivel: Nível 1", screen);
         Assert.Contains("Titulo_Missao: Missão - 1", screen);
-        Assert.Contains("pontuação máxima de 30 pontos, ou sobreviver aos ataques alienigenas por 1 minutos e 0 segundos.", screen);
+        Assert.Contains("pontuação máxima de 50 pontos, ou sobreviver aos ataques alienigenas por 1 minutos e 0 segundos.", screen);
         Assert.Equal(0, Time.timeScale);
         Do("wait 1");
         Assert.Contains("Timer: 01:00", screen);
@@ -74,7 +74,7 @@ public class LevelTests : GameTest
     public void MaxScoreShowsItsEffectThenTheNextLevel()
     {
         Play();
-        PlayerPrefs.SetInt("score_Temp", 30);
+        PlayerPrefs.SetInt("score_Temp", 50);
         Do("wait 0.1");
         Assert.NotNull(Find("Max_Score(Clone)"));
         Do("wait 3.8");
@@ -88,7 +88,7 @@ public class LevelTests : GameTest
         Play(3);
         Assert.True(Game.nextLevelAds);
         PlayerPrefs.SetInt("Mute_Sound", 1);
-        PlayerPrefs.SetInt("score_Temp", 50);
+        PlayerPrefs.SetInt("score_Temp", 70);
         Do("wait 1.9");
         Assert.StartsWith("[Level_3]", screen);
         Assert.StartsWith("[Level_4]", Do("wait 0.2"));
