@@ -66,13 +66,13 @@ public static class Host
         return Run(1);
     }
 
-    /// <summary>Runs frames, and one more after a scene load so its objects have started.</summary>
+    /// <summary>Runs frames, and more while a frame ends with a scene load, so its objects have started.</summary>
     static string Run(int frames)
     {
         for (var i = 0; i < frames && !Engine.quit; i++)
         {
             Engine.Frame();
-            if (Engine.loaded)
+            while (Engine.loaded)
             {
                 Engine.Frame();
             }

@@ -63,7 +63,8 @@ public static class Scenes
         phasers.audioClip = Clips("Phaser");
         Engine.Prefab(phaser);
 
-        var player = Body("Player", "Player", PlayerLayer, 0.8f, 0.8f, false);
+        // 1 wide, so that the phasers' muzzles (x ± 0.35, 0.3 wide) stay inside it at a wall.
+        var player = Body("Player", "Player", PlayerLayer, 1, 0.8f, false);
         player.AddComponent<Rigidbody2D>();
         var ship = player.AddComponent<Player>();
         ship.speed = 4;
@@ -173,9 +174,10 @@ public static class Scenes
         background.objects = new[] { Engine.Prefab(debris) };
         background.spawnerPercentual = 1;
         background.timeSpawn = 0.5f;
+        // Solid side walls stop the ship.
         foreach (var x in new[] { -3.2f, 3.2f })
         {
-            Body("Limite", "Limite", 0, 1, 20).transform.localPosition = new Vector3(x, 0, 0);
+            Body("Limite", "Limite", 0, 1, 20, false).transform.localPosition = new Vector3(x, 0, 0);
         }
         Engine.Prefab(star);
         Engine.Prefab(laserUp);

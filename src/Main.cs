@@ -84,8 +84,8 @@ public class Main : MonoBehaviour
             Application.Quit();
         }
 
-        // Below zero the working value snaps to 0.1 but 0.01 is saved.
-        if (volumeSomBackground <= 0)
+        // At or below 0.1 the working value snaps to 0.1 but 0.01 is saved.
+        if (volumeSomBackground <= 0.1f)
         {
             volumeSomBackground = 0.1f;
             PlayerPrefs.SetFloat("VolumeSomBackground", 0.01f);

@@ -58,6 +58,18 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void TheSideWallsStopTheShipThatStillFiresBothPhasersThere()
+    {
+        Play();
+        Do("GameController PlayerMove -1", "wait 3");
+        Assert.InRange(Player.transform.position.x, -3.2f, -1.5f);
+        Do("GameController PlayerFirePhaser", "GameController PlayerFirePhaser", "wait 0.5");
+        Assert.Equal(2, Engine.objects.Count(o => o.name == "Phaser(Clone)" && o.transform.position.y > 1));
+        Do("GameController PlayerMove 1", "wait 4");
+        Assert.InRange(Player.transform.position.x, 1.5f, 3.2f);
+    }
+
+    [Fact]
     public void TimeOverShowsItsEffectThenTheNextLevel()
     {
         Play();
@@ -115,20 +127,22 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void LivesComeBackWhenTheCountdownHasRunOut()
+    public void LivesComeBackWhenTheCountdownHasRunOutOnTheLevelsFirstScreen()
     {
         PlayerPrefs.SetInt("Max_Life", 0);
         PlayerPrefs.SetString("Tempo_Final", DateTime.Now.Ticks.ToString());
-        Play();
+        Do("Main PlayGame");
         Assert.Equal(3, PlayerPrefs.GetInt("Max_Life"));
         Assert.NotNull(Player);
+        Assert.Contains("Vidas: 3", screen);
+        Assert.Contains("Titulo_Missao: Missão - 1", screen);
     }
 
     [Fact]
     public void PausePanelPausesResumesRestartsAndGoesToTheMenu()
     {
         Play();
-        Do("GameController PlayerMove 1", "wait 0.5", "PanelPause PauseGame");
+        Do("GameController PlayerMove 1", "wait 0.25", "PanelPause PauseGame");
         Assert.Equal(0, Time.timeScale);
         Assert.Contains("Titulo_Pause: Nível - 1", screen);
         var x = Player.transform.position.x;

@@ -66,6 +66,16 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void VolumeStepsDownToMinFromTheStartAndKeepsItAtTheNextStart()
+    {
+        Assert.Contains("Volume: 0.2", Do("Main VolumeSomBack -0.1"));
+        Assert.Contains("Volume: 0.1", Do("Main VolumeSomBack -0.1"));
+        Assert.Contains("Volume: Mín.", Do("Main VolumeSomBack -0.1"));
+        Assert.Equal(0.01f, PlayerPrefs.GetFloat("VolumeSomBackground"));
+        Assert.Contains("Volume: Mín.", Host.Start());
+    }
+
+    [Fact]
     public void PlayLoadsLevelOneOnANewGameElseTheHighestLevelReached()
     {
         Assert.StartsWith("[Level_1]", Do("Main PlayGame"));

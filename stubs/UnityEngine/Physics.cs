@@ -1,5 +1,6 @@
-// Plain stand-in for Unity's 2D physics (UnityEngine): velocities move objects, box overlaps send
-// OnTriggerEnter2D / OnCollisionEnter2D, rays hit boxes on the asked layers. Not Unity itself.
+// Plain stand-in for Unity's 2D physics (UnityEngine): velocities move objects, solid boxes stop
+// them, box overlaps send OnTriggerEnter2D / OnCollisionEnter2D, rays hit boxes on the asked
+// layers. Not Unity itself.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -103,12 +104,28 @@ namespace UnityEngine
             return enter <= exit;
         }
 
-        /// <summary>One physics step: moves the bodies, then reports the overlaps that began.</summary>
+        /// <summary>Two boxes of other objects, on layers that collide, that overlap.</summary>
+        static bool Touch(BoxCollider2D a, BoxCollider2D b)
+        {
+            int la = a.gameObject.layer, lb = b.gameObject.layer;
+            return !ignored.Contains((Math.Min(la, lb), Math.Max(la, lb))) && Root(a.transform) != Root(b.transform) && a.Overlaps(b);
+        }
+
+        /// <summary>
+        /// One physics step: moves the bodies, a solid one back where it would overlap another solid
+        /// box, then reports the overlaps that began.
+        /// </summary>
         internal static void Step()
         {
             foreach (var body in Engine.Live().OfType<Rigidbody2D>())
             {
-                body.transform.position = body.transform.position + (Vector3)(body.velocity * Time.deltaTime);
+                var from = body.transform.position;
+                body.transform.position = from + (Vector3)(body.velocity * Time.deltaTime);
+                var box = body.GetComponent<BoxCollider2D>();
+                if (box && !box.isTrigger && Colliders().Any(c => !c.isTrigger && Touch(box, c)))
+                {
+                    body.transform.position = from;
+                }
             }
 
             var colliders = Colliders().ToArray();
@@ -119,8 +136,7 @@ namespace UnityEngine
                 for (var j = i + 1; j < colliders.Length; j++)
                 {
                     BoxCollider2D a = colliders[i], b = colliders[j];
-                    int la = a.gameObject.layer, lb = b.gameObject.layer;
-                    if (ignored.Contains((Math.Min(la, lb), Math.Max(la, lb))) || Root(a.transform) == Root(b.transform) || !a.Overlaps(b))
+                    if (!Touch(a, b))
                     {
                         continue;
                     }
