@@ -99,8 +99,9 @@ public class Enemy_Boss : MonoBehaviour
             }
         }
 
-        // Both speeds flip, so a drift that has not started yet also heads back inward.
-        if (transform.position.x < -1.5f || transform.position.x > 1.5f)
+        // Past an edge, both speeds flip once when heading outward, so a drift that has not started
+        // yet also heads back inward.
+        if ((transform.position.x < -1.5f && speedX < 0) || (transform.position.x > 1.5f && speedX > 0))
         {
             speedX = -speedX;
             speedXX = -speedXX;

@@ -21,6 +21,7 @@ public class GameController : MonoBehaviour
     // o tempo acabou
     public GameObject timeOver;
     bool timeOverShowen;
+    bool timeOverSoundPlayed;
 
     // Tempo Requerido Para Completar / e jogar sem tempo
     public Text timerCount;
@@ -39,6 +40,7 @@ public class GameController : MonoBehaviour
     public GameObject maxScoreOk;
     public int maxScore;
     bool maxScoreShowen;
+    bool maxScoreSoundPlayed;
 
     AudioSource audioSource;
     public AudioClip[] audioClip;
@@ -59,6 +61,8 @@ public class GameController : MonoBehaviour
 
     // Next Level Ads.
     public bool nextLevelAds;
+    bool adsShowen;
+    int muteSoundBeforeAd;
     private RewardBasedVideoAd rewardBasedVideo;
 
     // Use this for initialization
@@ -208,9 +212,10 @@ public class GameController : MonoBehaviour
                 }
 
                 // Som MaxScore.
-                if (PlayerPrefs.GetInt("Mute_Sound") != 1)
+                if (PlayerPrefs.GetInt("Mute_Sound") != 1 && !maxScoreSoundPlayed)
                 {
                     audioSource.Play();
+                    maxScoreSoundPlayed = true;
                 }
 
                 // Remover TAG para de criar lasers.
@@ -267,9 +272,10 @@ public class GameController : MonoBehaviour
             }
 
             //5. Som de Time Over.
-            if (PlayerPrefs.GetInt("Mute_Sound") != 1)
+            if (PlayerPrefs.GetInt("Mute_Sound") != 1 && !timeOverSoundPlayed)
             {
                 audioSource.Play();
+                timeOverSoundPlayed = true;
             }
 
             //6. Removi TAG para de criar lasers.
@@ -380,7 +386,13 @@ public class GameController : MonoBehaviour
         if (this.interstitial.IsLoaded())
         {
             // Apresetar Ad.
+            adsShowen = true;
             this.interstitial.Show();
+        }
+        else if (!adsShowen)
+        {
+            // Sem Ad carregado, segue para a proxima fase; com o Ad aberto, espera ele fechar.
+            NextLevel();
         }
     }
 
@@ -400,14 +412,16 @@ public class GameController : MonoBehaviour
     // HandleOnAdFailedToLoad.
     public void HandleOnAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
-        // Recarregar Ad.
+        // Destrói o Ad que falhou e recarrega.
+        DestroyAds();
         RequestInterstitial();
     }
 
     // HandleOnAdOpened
     public void HandleOnAdOpened(object sender, EventArgs args)
     {
-        // Abriu o AD.
+        // Abriu o AD: guarda o som escolhido e silencia.
+        muteSoundBeforeAd = PlayerPrefs.GetInt("Mute_Sound");
         PlayerPrefs.SetInt("Mute_Sound", 1);
 
     }
@@ -416,7 +430,7 @@ public class GameController : MonoBehaviour
     public void HandleOnAdClosed(object sender, EventArgs args)
     {
         // Fechou o Ad e inicia a proxima fase.
-        PlayerPrefs.SetInt("Mute_Sound", 0);
+        PlayerPrefs.SetInt("Mute_Sound", muteSoundBeforeAd);
         
         // Destrói o Ad.
         DestroyAds();
@@ -429,7 +443,7 @@ public class GameController : MonoBehaviour
     public void HandleOnAdLeavingApplication(object sender, EventArgs args)
     {
         // Apertou em Acessar o Site.
-        PlayerPrefs.SetInt("Mute_Sound", 0);
+        PlayerPrefs.SetInt("Mute_Sound", muteSoundBeforeAd);
     }
 
     // Vídeo Premiado
@@ -464,6 +478,23 @@ public class GameController : MonoBehaviour
         this.rewardBasedVideo.LoadAd(request, adUnitId);
     }
 
+    // O Vídeo Premiado é um só para todas as cenas: solta os handlers deste controlador.
+    private void ReleaseRewardBasedVideo()
+    {
+        this.rewardBasedVideo.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
+        this.rewardBasedVideo.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
+        this.rewardBasedVideo.OnAdOpening -= this.HandleRewardBasedVideoOpened;
+        this.rewardBasedVideo.OnAdStarted -= this.HandleRewardBasedVideoStarted;
+        this.rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+        this.rewardBasedVideo.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+        this.rewardBasedVideo.OnAdLeavingApplication -= this.HandleRewardBasedVideoLeftApplication;
+    }
+
+    void OnDestroy()
+    {
+        this.ReleaseRewardBasedVideo();
+    }
+
     public void AssistirVideo()
     {
         if (this.rewardBasedVideo.IsLoaded())
@@ -495,6 +526,7 @@ public class GameController : MonoBehaviour
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
     {
         // Vídeo Fechado.
+        this.ReleaseRewardBasedVideo();
         this.RequestRewardBasedVideo();
     }
 

@@ -49,8 +49,9 @@ public class Phasers : MonoBehaviour
             Instantiate(explosion, transform.position, Quaternion.identity);
         }
 
-        // Stops the shot in place while it waits one second to be destroyed.
+        // Stops the shot in place, its box off, while it waits one second to be destroyed.
         speed = 0;
+        GetComponent<Collider2D>().enabled = false;
         Invoke("DestroyObject", 1f);
     }
 

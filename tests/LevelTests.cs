@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
 
@@ -104,7 +106,16 @@ public class LevelTests : GameTest
         Do("wait 1.9");
         Assert.StartsWith("[Level_3]", screen);
         Assert.StartsWith("[Level_4]", Do("wait 0.2"));
-        Assert.Equal(0, PlayerPrefs.GetInt("Mute_Sound"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Mute_Sound"));
+    }
+
+    [Fact]
+    public void WithNoInterstitialLoadedTheAdsLevelStillMovesOn()
+    {
+        Play(3);
+        Do("GameController DestroyAds");
+        PlayerPrefs.SetInt("score_Temp", 70);
+        Assert.StartsWith("[Level_4]", Do("wait 2.1"));
     }
 
     [Fact]
@@ -124,6 +135,8 @@ public class LevelTests : GameTest
         Assert.Equal(3, PlayerPrefs.GetInt("Max_Life"));
         Assert.NotNull(Player);
         Assert.DoesNotContain("Cronometro", screen);
+        var rewarded = (Delegate)typeof(RewardBasedVideoAd).GetField("OnAdRewarded", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(RewardBasedVideoAd.Instance);
+        Assert.Equal(new object[] { Game }, rewarded.GetInvocationList().Select(d => d.Target));
     }
 
     [Fact]

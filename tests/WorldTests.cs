@@ -28,6 +28,18 @@ public class WorldTests : GameTest
     }
 
     [Fact]
+    public void MothershipPastAnEdgeHeadsBackInside()
+    {
+        Play(5);
+        var boss = Find("Nave_Mae");
+        Do("wait 4");
+        boss.transform.position = new Vector3(2, 5, 0);
+        Do("wait 30");
+        Assert.True(boss);
+        Assert.InRange(boss.transform.position.x, -1.6f, 1.6f);
+    }
+
+    [Fact]
     public void DebrisFallsAndEffectsRemoveThemselvesWithTheirSoundUnlessMuted()
     {
         Play();

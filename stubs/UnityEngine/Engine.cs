@@ -1,6 +1,6 @@
 // Plain stand-in for the Unity player loop (UnityEngine): the host registers the scene builders
 // and runs frames; each frame runs Awake/Start, FixedUpdate, physics, Update, due Invokes and
-// coroutines, Destroys, then a pending scene load. Not Unity itself.
+// coroutines, Destroys (OnDestroy), then a pending scene load. Not Unity itself.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -180,13 +180,14 @@ namespace UnityEngine
             obj.transform.children.ToList().ForEach(c => Awaken(c.gameObject));
         }
 
-        /// <summary>Marks the object and its children destroyed and drops their Invokes and coroutines.</summary>
+        /// <summary>Runs OnDestroy of the awoken scripts, marks the object and its children destroyed and drops their Invokes and coroutines.</summary>
         static void Mark(GameObject obj, bool sceneEnds)
         {
             if (obj.destroyed)
             {
                 return;
             }
+            obj.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToList().ForEach(b => Call(b, "OnDestroy"));
             obj.destroyed = true;
             obj.components.ForEach(c => c.destroyed = true);
             obj.transform.children.ForEach(c => Mark(c.gameObject, sceneEnds));

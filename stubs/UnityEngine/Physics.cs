@@ -67,7 +67,7 @@ namespace UnityEngine
             }
         }
 
-        static IEnumerable<BoxCollider2D> Colliders() => Engine.Live().OfType<BoxCollider2D>();
+        static IEnumerable<BoxCollider2D> Colliders() => Engine.Live().OfType<BoxCollider2D>().Where(c => c.enabled);
 
         static Transform Root(Transform t) => t.parent == null ? t : Root(t.parent);
 
