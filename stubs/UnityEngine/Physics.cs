@@ -117,12 +117,13 @@ namespace UnityEngine
         /// </summary>
         internal static void Step()
         {
+            var solids = Colliders().Where(c => !c.isTrigger).ToArray();
             foreach (var body in Engine.Live().OfType<Rigidbody2D>())
             {
                 var from = body.transform.position;
                 body.transform.position = from + (Vector3)(body.velocity * Time.deltaTime);
                 var box = body.GetComponent<BoxCollider2D>();
-                if (box && !box.isTrigger && Colliders().Any(c => !c.isTrigger && Touch(box, c)))
+                if (box && !box.isTrigger && solids.Any(c => Touch(box, c)))
                 {
                     body.transform.position = from;
                 }
