@@ -54,11 +54,11 @@ public class Player : MonoBehaviour {
 			}	
 		}
 		if (protectPlayer == true) {
-			if ((GameObject)playerProtect != null)
+			if (playerProtect != null)
 				playerProtect.SetActive(true);
 		}
 		else {
-			if ((GameObject)playerProtect != null)
+			if (playerProtect != null)
 				playerProtect.SetActive(false);
 		}
 		if (PlayerPrefs.GetInt("Mute_Sound") == 1)

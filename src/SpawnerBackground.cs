@@ -16,7 +16,7 @@ public class	SpawnerBackground : MonoBehaviour {
 			// The x position is drawn from [-2, 2.1] inclusive. A failed chance roll still costs a
 			// full timeSpawn interval.
 			float posSpawn = Random.Range(-2f, 2.1f);
-			if (Random.Range(0f, 1f) < spawnerPercentual && (GameObject)objects[objectIndex] != null)
+			if (Random.Range(0f, 1f) < spawnerPercentual && objects[objectIndex] != null)
 				Instantiate(objects[objectIndex], new Vector3(posSpawn, transform.position.y, transform.position.z), Quaternion.identity);
 			tSpawn = 0;
 		}	
