@@ -11,7 +11,7 @@ public class Enemy_Boss : MonoBehaviour
 
     private int speedY;
     private int speedX;
-    private int speedXX;
+    private int currentSpeedX;
     private bool moveX;
     private float timeMoveX;
     private float tMoveX;
@@ -25,7 +25,7 @@ public class Enemy_Boss : MonoBehaviour
     private float timeDeath = 4.0f;
     private float tDeath;
 
-    private bool nextLevel;
+    private bool explosionsStarted;
 
     void Start()
     {
@@ -48,14 +48,14 @@ public class Enemy_Boss : MonoBehaviour
     {
         if (death == true)
         {
-            speedXX = 0;
+            currentSpeedX = 0;
             gameObject.tag = "Untagged";
             // One-shot guard, so the explosions and the 15 s Destroy start only once.
-            if (nextLevel == false)
+            if (explosionsStarted == false)
             {
                 StartCoroutine(Explosions());
                 Destroy(gameObject, 15.0f);
-                nextLevel = true;
+                explosionsStarted = true;
             }
             tDeath += Time.deltaTime;
             if (tDeath >= timeDeath)
@@ -82,7 +82,7 @@ public class Enemy_Boss : MonoBehaviour
                 tMoveX += Time.deltaTime;
                 if (tMoveX >= timeMoveX)
                 {
-                    speedXX = speedX;
+                    currentSpeedX = speedX;
                     tMoveX = 0.0f;
                     moveX = !moveX;
                 }
@@ -92,7 +92,7 @@ public class Enemy_Boss : MonoBehaviour
                 tIdle += Time.deltaTime;
                 if (tIdle >= timeIdle)
                 {
-                    speedXX = 0;
+                    currentSpeedX = 0;
                     tIdle = 0.0f;
                     moveX = !moveX;
                 }
@@ -104,10 +104,10 @@ public class Enemy_Boss : MonoBehaviour
         if ((transform.position.x < -1.5f && speedX < 0) || (transform.position.x > 1.5f && speedX > 0))
         {
             speedX = -speedX;
-            speedXX = -speedXX;
+            currentSpeedX = -currentSpeedX;
         }
 
-        rb2D.velocity = new Vector2(speedXX, -speedY);
+        rb2D.velocity = new Vector2(currentSpeedX, -speedY);
 
         // Read every frame, so a mute change applies at once. An unset key reads 0, which leaves
         // the music on.
@@ -136,7 +136,7 @@ public class Enemy_Boss : MonoBehaviour
     void OnCollisionEnter2D(Collision2D other)
     {
         speedX = -speedX;
-        speedXX = -speedXX;
+        currentSpeedX = -currentSpeedX;
     }
 
     IEnumerator Explosions()

@@ -13,7 +13,7 @@ public class Laser : MonoBehaviour
     private float tLaserSpecial;
     private bool laserSpecialLeft;
     public float timeFireLaserSpecial;
-    private float tFireLaseSpecial;
+    private float tFireLaserSpecial;
 
     private LineRenderer meuLineRenderer;
     private Light luzEmisor;
@@ -155,12 +155,12 @@ public class Laser : MonoBehaviour
         // when not firing.
         if (laserSpecialOn)
         {
-            tFireLaseSpecial += Time.deltaTime;
+            tFireLaserSpecial += Time.deltaTime;
 
-            if (tFireLaseSpecial > timeFireLaserSpecial)
+            if (tFireLaserSpecial > timeFireLaserSpecial)
             {
                 laserSpecialOn = false;
-                tFireLaseSpecial = 0;
+                tFireLaserSpecial = 0;
             }
         }
     }
