@@ -533,8 +533,6 @@ public class GameController : MonoBehaviour
     //Logica de reprodução do vídeo
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
         PlayerPrefs.SetInt("Max_Life", PlayerPrefs.GetInt("Max_Life_Start_Game"));
         PlayerPrefs.SetString("Tempo_Final", "");
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);

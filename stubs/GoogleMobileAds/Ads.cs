@@ -30,8 +30,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type;
-        public double Amount;
     }
 
     /// <summary>An ad that loads at once and is loaded until it is shown or destroyed.</summary>
@@ -90,7 +88,7 @@ namespace GoogleMobileAds.Api
         protected override void Watched()
         {
             OnAdStarted?.Invoke(this, EventArgs.Empty);
-            OnAdRewarded?.Invoke(this, new Reward { Type = "Reward", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
         }
     }
 }
